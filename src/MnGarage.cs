@@ -77,6 +77,7 @@ namespace xLib.xProject
 
             // Caches the body asset for the tier check in OnButtonSelect.
             this.assetBody = (AssetBody)Singleton<MnAsset>.ins.dbPart.GetDB("Body").GetByID(bodyTemp.id);
+            this.powersPanel.Set(this.assetBody);
         }
         public void SaveCache()
         {

@@ -1,4 +1,6 @@
 using UnityEngine;
+using xLib.Builder;
+using xLib.Extension;
 
 namespace xLib.xProject
 {
@@ -13,6 +15,7 @@ namespace xLib.xProject
         public static AssetMission asset;
 
         public Transform pointSpawn;
+        public GameObject builderPrefab;
         [HideInInspector]
         public float time = 0;
         [HideInInspector]
@@ -21,6 +24,14 @@ namespace xLib.xProject
         protected override void Awake()
         {
             base.Awake();
+            // Builds the saved current body at the spawn point, as the garage builds its preview.
+            var tempGo = Instantiate(builderPrefab, pointSpawn) as GameObject;
+            tempGo.transform.Reset();
+            var builder = tempGo.GetComponent<BuilderData>();
+            builder.keyPart.dictionary = Singleton<MnSave>.ins.asset.BodyCurrent.GetBuilderData();
+            builder.TryBuildBase();
+            Singleton<MnAvatar>.ins.SetAvatar(tempGo);
+            Singleton<MnCamera>.ins.Setup();
         }
         void Start()
         {

@@ -1,0 +1,9 @@
+using xLib.Asset;
+
+namespace xLib.xProject
+{
+    public class AssetBody : AssetBase
+    {
+        public int tier;
+    }
+}

@@ -1,0 +1,10 @@
+using xLib.Asset;
+
+namespace xLib
+{
+    public class MnAsset : Singleton<MnAsset>
+    {
+        public DBList dbPart;
+        public DBList dbAsset;
+    }
+}

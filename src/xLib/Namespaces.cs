@@ -1,0 +1,5 @@
+namespace xLib.Tool.Decal { }
+namespace xLib.xSystem { }
+namespace xLib.xDecal { }
+namespace xLib.xDelegate { }
+namespace UnityEngine.Advertisements { }
