@@ -76,10 +76,6 @@ namespace UnityEngine
         {
             get { return new Color(1, 1, 1); }
         }
-        public override string ToString()
-        {
-            return $"RGBA({r:F1}, {g:F1}, {b:F1}, {a:F1})";
-        }
     }
 
     public static class Mathf
@@ -206,10 +202,6 @@ namespace UnityEngine
                     : new Dictionary<string, string>();
             }
         }
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out var value) ? value : defaultValue;
@@ -238,15 +230,13 @@ namespace UnityEngine
     public class WWW
     {
         public readonly string url, text, error;
-        public readonly byte[] bytes;
 
         public WWW(string url)
         {
             this.url = url;
             try
             {
-                bytes = File.ReadAllBytes(new Uri(new Uri(AppContext.BaseDirectory), url).LocalPath);
-                text = System.Text.Encoding.UTF8.GetString(bytes);
+                text = File.ReadAllText(new Uri(new Uri(AppContext.BaseDirectory), url).LocalPath);
             }
             catch (Exception e)
             {
