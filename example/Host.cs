@@ -225,10 +225,10 @@ namespace Example
         public static T Find<T>(Func<T, bool> match = null)
         {
             var found = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>())
-                .Where(c => c != null && (match == null || match(c)));
-            if (!found.Any())
+                .FirstOrDefault(c => c != null && (match == null || match(c)));
+            if (found == null)
                 throw new InvalidOperationException(typeof(T).Name + " is not on this level");
-            return found.First();
+            return found;
         }
 
         /// <summary>
