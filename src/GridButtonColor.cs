@@ -31,7 +31,7 @@ namespace xLib.xProject
             // The byte counter limits a database to 255 entries before the loop would never end.
             for (byte i = 0; i < db.asset.Length; i++)
             {
-                ButtonColor temp = (Instantiate(prefab) as GameObject).GetComponent<ButtonColor>();
+                ButtonColor temp = Instantiate(prefab).GetComponent<ButtonColor>();
                 temp.transform.SetParent(transform);
                 // Resets the transform after reparenting so the instance sits at this grid's local
                 // origin.

@@ -31,7 +31,7 @@ namespace xLib.xProject
             // A byte counter means more than 255 assets would make this loop endless.
             for (byte i = 0; i < db.asset.Length; i++)
             {
-                ButtonWheel temp = (Instantiate(prefab) as GameObject).GetComponent<ButtonWheel>();
+                ButtonWheel temp = Instantiate(prefab).GetComponent<ButtonWheel>();
                 temp.transform.SetParent(transform);
                 // Resets the transform after reparenting so the instance sits at this grid's local
                 // origin.

@@ -68,7 +68,7 @@ namespace xLib.xProject
             // builderData must already exist on the first call.
             Destroy(builderData.gameObject);
 
-            var tempGo = Instantiate(builderPrefab, buildPivot) as GameObject;
+            var tempGo = Instantiate(builderPrefab, buildPivot);
             tempGo.transform.Reset();
 
             this.builderData = tempGo.GetComponent<BuilderData>();

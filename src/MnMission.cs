@@ -25,7 +25,7 @@ namespace xLib.xProject
         {
             base.Awake();
             // Builds the saved current body at the spawn point, as the garage builds its preview.
-            var tempGo = Instantiate(builderPrefab, pointSpawn) as GameObject;
+            var tempGo = Instantiate(builderPrefab, pointSpawn);
             tempGo.transform.Reset();
             var builder = tempGo.GetComponent<BuilderData>();
             builder.keyPart.dictionary = Singleton<MnSave>.ins.asset.BodyCurrent.GetBuilderData();
