@@ -5,7 +5,7 @@ using xLib.Extension;
 namespace xLib.xProject
 {
     /// <summary>
-    /// Builds one ColorButton per colour asset in the database named by key, under this transform.
+    /// Builds one ButtonColor per colour asset in the database named by key, under this transform.
     /// </summary>
     public class GridButtonColor : MonoBehaviour
     {

@@ -5,7 +5,7 @@ using xLib.Extension;
 namespace xLib.xProject
 {
     /// <summary>
-    /// Builds one WheelButton per wheel asset in the database named by key, under this transform.
+    /// Builds one ButtonWheel per wheel asset in the database named by key, under this transform.
     /// </summary>
     public class GridButtonWheel : MonoBehaviour
     {
