@@ -8,7 +8,7 @@ namespace xLib
         public GoogleAnalyticsV3 googleAnalytics;
         
         #region Unity Methods
-        protected void Awake()
+        protected override void Awake()
         {
             base.Awake();
             Init();
