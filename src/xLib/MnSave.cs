@@ -24,11 +24,6 @@ namespace xLib
                 asset.body[a.id] = json != "" ? JsonConvert.DeserializeObject<SvAssetBody>(json) : new SvAssetBody { id = (byte)a.id };
             }
         }
-        public void Save()
-        {
-            foreach (var body in asset.body)
-                body.Save();
-        }
         static void Put(string key, int value)
         {
             PlayerPrefs.SetInt(key, value);

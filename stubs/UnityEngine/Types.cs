@@ -202,13 +202,13 @@ namespace UnityEngine
                     : new Dictionary<string, string>();
             }
         }
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key)
         {
-            return Values.TryGetValue(key, out var value) ? value : defaultValue;
+            return Values.GetValueOrDefault(key, "");
         }
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key)
         {
-            return Values.TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
+            return Values.TryGetValue(key, out var value) ? int.Parse(value) : 0;
         }
         public static void SetString(string key, string value)
         {
@@ -280,24 +280,14 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction<T0>(T0 arg0);
-
+    /// <summary>
+    /// Its listeners are wired in a scene, and the host wires none, so Invoke calls nothing.
+    /// </summary>
     [Serializable]
     public class UnityEvent<T0>
     {
-        UnityAction<T0> calls = arg0 => { };
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            calls += call;
-        }
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls -= call;
-        }
         public void Invoke(T0 arg0)
         {
-            calls(arg0);
         }
     }
 }
